@@ -120,7 +120,7 @@ namespace CaltaRix
                     recording = false;
                     CurrentStrem = 0;
                     file1.Close();
-                    file2.Close();                   
+                    if (file2 != null) file2.Close();                   
                     lblMsg.Visible = false;
                     btnRecord.Tag = "0";
                     progressBarX1.Value = 0;

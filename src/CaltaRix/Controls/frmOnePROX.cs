@@ -12,7 +12,6 @@ using NationalInstruments.Analysis.SpectralMeasurements;
 using NationalInstruments.Analysis.Math;
 using NationalInstruments.Analysis.Dsp.Filters;
 using NationalInstruments.Analysis.Dsp;
-using NationalInstruments.Analysis;
 using System.Threading.Tasks;
 using System.Collections;
 

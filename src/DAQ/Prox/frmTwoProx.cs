@@ -547,8 +547,8 @@ namespace CaltaRix
                 btnRecord.Enabled = true;
                 CurrentStrem = 0;
                 file1.Close();
-                file2.Close();
-                file3.Close();
+                if (file2 != null) file2.Close();
+                if (file3 != null) file3.Close();
                 lblMsg.Visible = false;
                 btnRecord.Tag = "0";
 
@@ -686,7 +686,6 @@ namespace CaltaRix
             }
         }
 
-        DataTable DT;
         //Get DepName from machine name
         private string GetDepName(string machineName)
         {

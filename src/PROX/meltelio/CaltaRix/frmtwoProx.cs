@@ -7,12 +7,8 @@ using System.Net.Mail;
 using System.Data.SqlClient;
 
 using NationalInstruments;
-using NationalInstruments.Analysis;
 using NationalInstruments.Analysis.SpectralMeasurements;
 using NationalInstruments.Analysis.Math;
-using NationalInstruments.Analysis.Conversion;
-using NationalInstruments.Analysis.Monitoring;
-using NationalInstruments.Analysis.Dmsp;
 using NationalInstruments.UI.WindowsForms;
 using NationalInstruments.UI;
 

@@ -9,6 +9,5 @@ namespace CaltaRix
     public partial class frmTwoProx : Form
     {
         private delegate void SetTextCallback(double text);
-        private delegate void SetTextCallbackT(string text);
     }
 }
