@@ -78,6 +78,7 @@ namespace CaltaRix.Tests
             {
                 Ui.Phase(phases[i], (double)(decimal)rows.Rows[i][2]);
                 Assert.Equal(44 + 10 * 51200 * 2, new FileInfo((string)rows.Rows[i][3]).Length);
+                Assert.Contains(db.Name, (string)rows.Rows[i][3]);
             }
             Ui.WaitFor(() => Ui.C(screen, "btnRecord").Enabled);
         }

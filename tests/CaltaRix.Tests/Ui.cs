@@ -19,10 +19,11 @@ namespace CaltaRix.Tests
         static Ui()
         {
             ManualResetEvent ready = new ManualResetEvent(false);
+            Control control = null;
             Thread thread = new Thread(() =>
             {
-                loop = new Control();
-                loop.CreateControl();
+                control = new Control();
+                control.CreateControl();
                 ready.Set();
                 Application.Run();
             });
@@ -30,6 +31,7 @@ namespace CaltaRix.Tests
             thread.IsBackground = true;
             thread.Start();
             ready.WaitOne();
+            loop = control;
         }
 
         public static T Run<T>(Func<T> f)
@@ -110,12 +112,13 @@ namespace CaltaRix.Tests
         public static string Message(int seconds = 30)
         {
             Form box = Open("MessageBoxForm", seconds);
-            return Run(() =>
+            string text = Run(() =>
             {
-                string text = (string)Field(box, "msgbox_text");
                 box.Close();
-                return text;
+                return (string)Field(box, "msgbox_text");
             });
+            WaitFor(() => !box.Modal);
+            return text;
         }
 
         // The simulated shaft: speed, then "a1,p1,dc[,a2,p2]" of analog channels 0, 1, 2, 3 (null: default).

@@ -430,6 +430,7 @@ namespace CaltaRix
    "Integrated Security = True;");
 
             lblDB.Text = _DB;
+            database = _DB;
 
 
             if (!MachineSelected)
