@@ -68,8 +68,7 @@ namespace CaltaRix.Tests
             Ui.Click(screen, "cBoxCh2");
             Ui.WaitFor(() => ((ButtonX)Ui.C(screen, "cBoxCh2")).Checked);
             Assert.Equal(new[] { false, true, false, false, false }, Ui.Run(() => new[] { "cBoxCh1", "cBoxCh2", "cBoxCh3", "cBoxNone", "cBoxAll" }.Select(b => ((ButtonX)Ui.C(screen, b)).Checked).ToArray()));
-            Thread.Sleep(600);
-            Ui.Near(2, Major(screen), 0.3);
+            Ui.WaitFor(() => Math.Abs(Major(screen) - 2) < 0.3);
         }
 
         [Fact]
