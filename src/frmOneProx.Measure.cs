@@ -61,10 +61,12 @@ namespace CaltaRix
 
             double[] ch1 = DataWav1.GetRawData();
             double[] ch2 = DataWav2.GetRawData();
-            double Amp1 = Math.Max(Math.Abs(ArrayOperation.GetMax(ch1)), Math.Abs(ArrayOperation.GetMin(ch1)));
-            double Amp2 = Math.Max(Math.Abs(ArrayOperation.GetMax(ch2)), Math.Abs(ArrayOperation.GetMin(ch2)));
-            double Amp1a = (ArrayOperation.GetMax(ch1) - ArrayOperation.GetMin(ch1)) / 2;
-            double Amp2a = (ArrayOperation.GetMax(ch2) - ArrayOperation.GetMin(ch2)) / 2;
+            double Max1 = ArrayOperation.GetMax(ch1), Min1 = ArrayOperation.GetMin(ch1);
+            double Max2 = ArrayOperation.GetMax(ch2), Min2 = ArrayOperation.GetMin(ch2);
+            double Amp1 = Math.Max(Math.Abs(Max1), Math.Abs(Min1));
+            double Amp2 = Math.Max(Math.Abs(Max2), Math.Abs(Min2));
+            double Amp1a = (Max1 - Min1) / 2;
+            double Amp2a = (Max2 - Min2) / 2;
 
             DataRow point = PointsTable.Rows[currentIndex];
             DateTime d = DateTime.Now; // Measurement Time
