@@ -68,11 +68,6 @@ namespace CaltaRix.Tests
             return form;
         }
 
-        public static T Find<T>(Form form, string name) where T : Control
-        {
-            return Run(() => (T)form.Controls.Find(name, true).Single());
-        }
-
         // Inside Run: a control of the form by its name.
         public static Control C(Form form, string name)
         {
