@@ -24,8 +24,9 @@ namespace CaltaRix
                 da.Fill(table);
                 connection01.Close();
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 connection01.Close();
             }
             return table;
@@ -43,8 +44,9 @@ namespace CaltaRix
                 AP.Fill(DT);
                 connection.Close();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 connection.Close();
             }
             return DT;
@@ -83,7 +85,7 @@ namespace CaltaRix
                 InsertMeasure(4, point, d, MeasPath2, Amp2, Amp2a, Angle2);
                 connection.Close();
             }
-            catch (SqlException myerror)
+            catch (Exception myerror)
             {
                 DevComponents.DotNetBar.MessageBoxEx.EnableGlass = false;
                 DevComponents.DotNetBar.MessageBoxEx.Show(myerror.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -103,10 +105,11 @@ namespace CaltaRix
             for (int I = 0; I < samples.Length; I++)
                 shaArray[I] = (short)(samples[I] / peak * 32767);
             System.Buffer.BlockCopy(shaArray, 0, buffer, 0, buffer.Length);
-            FileStream SignalChannel = new FileStream(path, FileMode.Create);
-            WaveHeaderWriter.WriteHeader(SignalChannel, buffer.Length, 1, 51200);
-            SignalChannel.Write(buffer, 0, buffer.Length);
-            SignalChannel.Close();
+            using (FileStream SignalChannel = new FileStream(path, FileMode.Create))
+            {
+                WaveHeaderWriter.WriteHeader(SignalChannel, buffer.Length, 1, 51200);
+                SignalChannel.Write(buffer, 0, buffer.Length);
+            }
         }
 
         private void InsertMeasure(int Dir, DataRow point, DateTime d, string MeasPath, double Amp, double AmpA, double Angle)

@@ -215,15 +215,17 @@ namespace CaltaRix
                 String year = System.DateTime.Now.Year.ToString();
 
                 string FilePath = Application.StartupPath + "\\TempWAV\\" +currentMachine +"_Pt-" + Pt + "_Dir-" + Direction + "_date-" + month + " " + day + ", " + year + " " + "" + dt.Hour + "h" + dt.Minute + "mn" + dt.Second + "s.WAV";
-                Stream fs = new FileStream(FilePath, FileMode.Create);
-                WaveHeaderWriter.WriteHeader(fs, byteBuf.Length, 1, Convert.ToInt32(Fe), Peak);
-                for (int j = 0; j < TimeLength*Fe; j++)
+                using (Stream fs = new FileStream(FilePath, FileMode.Create))
                 {
-                    shortBuf[j] = (short)(Normdata[j] * short.MaxValue);
+                    WaveHeaderWriter.WriteHeader(fs, byteBuf.Length, 1, Convert.ToInt32(Fe), Peak);
+                    for (int j = 0; j < WaveSize; j++)
+                    {
+                        shortBuf[j] = (short)(Normdata[j] * short.MaxValue);
+                    }
+                    Buffer.BlockCopy(shortBuf, 0, byteBuf, 0, byteBuf.Length);
+                    fs.Write(byteBuf, 0, byteBuf.Length);
+                    fs.Close();              
                 }
-                Buffer.BlockCopy(shortBuf, 0, byteBuf, 0, byteBuf.Length);
-                fs.Write(byteBuf, 0, byteBuf.Length);
-                fs.Close();              
             }
             catch (Exception ex)
             {
@@ -468,6 +470,10 @@ namespace CaltaRix
             if (disposing && components != null)
             {
                 components.Dispose();
+            }
+            if (disposing && ainSS != null)
+            {
+                ainSS.Dispose();
             }
             base.Dispose(disposing);
         }

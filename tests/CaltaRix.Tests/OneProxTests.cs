@@ -120,6 +120,20 @@ namespace CaltaRix.Tests
         }
 
         [Fact]
+        public void A_recording_that_cannot_be_saved_is_reported_and_acquisition_goes_on()
+        {
+            db.Machine("Blower", "NDE H/V");
+            Ui.Shaft(3000);
+            Form screen = Ui.Screen(db, "Blower", false, false);
+            Ui.WaitFor(() => Ui.C(screen, "lblSpeed").Text == "3000");
+            Ui.Run(() => ((ComboBoxEx)Ui.C(screen, "cbxTimeLength")).SelectedIndex = 0);
+            Ui.Click(screen, "btnRecord");
+            Assert.Contains("Pt-NDE H/V", Ui.Message(40));
+            Ui.Run(() => Ui.C(screen, "lblSpeed").Text = "");
+            Ui.WaitFor(() => Ui.C(screen, "lblSpeed").Text == "3000");
+        }
+
+        [Fact]
         public void Route_buttons_move_through_the_points_and_say_where_the_route_ends()
         {
             Form screen = Ui.Screen(db, "Turbine", false, false);

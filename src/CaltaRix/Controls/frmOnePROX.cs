@@ -352,8 +352,11 @@ namespace CaltaRix
             if (MachineSelected == false)
             {
                 DtMac = GetMachines(_DB);
-                currentMachine = lblMachine.Text = DtMac.Rows[0].ItemArray[0].ToString();
-                lblMachine.Tag = MACID = new System.Guid(DtMac.Rows[0].ItemArray[1].ToString());
+                if (DtMac.Rows.Count > 0)
+                {
+                    currentMachine = lblMachine.Text = DtMac.Rows[0].ItemArray[0].ToString();
+                    lblMachine.Tag = MACID = new System.Guid(DtMac.Rows[0].ItemArray[1].ToString());
+                }
             }
             else
             {
@@ -405,6 +408,7 @@ namespace CaltaRix
                     catch (Exception ex)
                     {
                         MessageBox.Show(ex.Message);
+                        return;
                     }
                     Console.WriteLine("ainSS activated");
                     ainSS.DriverRunTimeErrorEvent += new DriverRunTimeErrorEventHandler(HandleDriverRunTimeErrorEvent);
@@ -419,8 +423,9 @@ namespace CaltaRix
                     Console.WriteLine("applySettings");
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
 

@@ -233,11 +233,16 @@ namespace CaltaRix
                                         progressBarX1.Value = 0;
                                     });
                                 ainSS.Stop();
-                                processWave();
-                                ainSS.Start();
+                                try
+                                {
+                                    processWave();
+                                }
+                                finally
+                                {
+                                    ainSS.Start();
+                                }
                             }
                         }
-                        ainSS.BufferQueue.QueueBuffer(buffer1);
                     }
                     catch (Exception ex1)
                     {
@@ -245,9 +250,14 @@ namespace CaltaRix
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
-                // ignored
+                if (!IsDisposed)
+                    MessageBox.Show(ex.Message);
+            }
+            finally
+            {
+                ainSS.BufferQueue.QueueBuffer(bufferDoneData.OlBuffer);
             }
             
         }
@@ -305,6 +315,7 @@ namespace CaltaRix
                                      MessageBoxButtons.OK,
                                      MessageBoxIcon.Hand);
                 Application.ExitThread();
+                return null;
             }
             
             SqlCommand MachineRequete;
@@ -312,10 +323,15 @@ namespace CaltaRix
             MachineRequete = new SqlCommand("select AnalysisConfig from PointTable where MachineName=@btnCurrentMachine and PointName=@PointName", connection);
             MachineRequete.Parameters.Add("@btnCurrentMachine", SqlDbType.VarChar).Value = lblMachine.Text;
             MachineRequete.Parameters.Add("@PointName", SqlDbType.NVarChar).Value = lblPoint.Text;
-            string FichierConfigName = MachineRequete.ExecuteScalar().ToString();
-            
-            connection.Close();
-            return FichierConfigName;
+            try
+            {
+                string FichierConfigName = MachineRequete.ExecuteScalar().ToString();
+                return FichierConfigName;
+            }
+            finally
+            {
+                connection.Close();
+            }
         }
         private void ProcessWav()
         {
@@ -448,6 +464,7 @@ namespace CaltaRix
             catch (OlException errorCaught)
             {
                 string error = errorCaught.Message;
+                System.Windows.Forms.MessageBox.Show(error, "Error");
             }
         }
         private void switchButton1_ValueChanged(object sender, EventArgs e)
@@ -464,9 +481,10 @@ namespace CaltaRix
                     {
                         ainSS.Start();
                     }
-                    catch
+                    catch (Exception ex)
                     {
-                        // ignored
+                        MessageBox.Show(ex.Message, "Error");
+                        btnSwitchCard.Value = false;
                     }
                 }
             }
@@ -495,6 +513,7 @@ namespace CaltaRix
                                      MessageBoxButtons.OK,
                                      MessageBoxIcon.Hand);
                 Application.ExitThread();
+                return null;
             }
             SqlCommand MachineRequete;
             DataTable ResultRequete = new DataTable();
@@ -504,9 +523,15 @@ namespace CaltaRix
             MachineRequete.Parameters.Add("@PointNumber", SqlDbType.Int).Value = PointsTable.Rows[currentIndex][6].ToString();
             
             SqlDataAdapter SQdap = new SqlDataAdapter(MachineRequete);
-            SQdap.Fill(ResultRequete);
-            dr = ResultRequete.Rows[0];
-            connection.Close();
+            try
+            {
+                SQdap.Fill(ResultRequete);
+                dr = ResultRequete.Rows[0];
+            }
+            finally
+            {
+                connection.Close();
+            }
             return dr;
         }
 
@@ -577,16 +602,22 @@ namespace CaltaRix
                                      MessageBoxButtons.OK,
                                      MessageBoxIcon.Hand);
                 Application.ExitThread();
+                return Guid.Empty;
             }
 
             SqlCommand MachineRequete;
             MachineRequete = new SqlCommand("select MachineID from MachineTable where MachineName=@MachineName", connection);
             MachineRequete.Parameters.Add("@MachineName", SqlDbType.VarChar).Value = lblMachine.Text;
 
-            Guid IDMachine = new Guid(MachineRequete.ExecuteScalar().ToString());
-
-            connection.Close();
-            return IDMachine;
+            try
+            {
+                Guid IDMachine = new Guid(MachineRequete.ExecuteScalar().ToString());
+                return IDMachine;
+            }
+            finally
+            {
+                connection.Close();
+            }
         }
     }
 
