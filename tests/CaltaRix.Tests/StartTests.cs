@@ -53,6 +53,10 @@ namespace CaltaRix.Tests
                 Assert.Equal(new[] { "A1", "A2" }, Ui.Run(() => ((ComboBox)Ui.C(screen, list)).Items.Cast<object>().Select(i => i.ToString()).ToArray()));
             Assert.Equal("A1", Ui.Text(screen, "cbxP1"));
             Assert.Equal("A2", Ui.Text(screen, "cbxP2"));
+            Ui.CloseAll();
+            db.Sql("DELETE FROM PointTable WHERE PointName = 'A2'");
+            screen = Ui.Screen(db, "Pump", false, true);
+            Assert.Equal("A1", Ui.Text(screen, "cbxP2"));
         }
 
         [Fact]

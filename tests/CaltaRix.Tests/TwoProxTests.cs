@@ -53,6 +53,10 @@ namespace CaltaRix.Tests
                 Assert.Equal("tblOrbits", ((Panel)Ui.C(screen, "pnlActiv")).Controls[0].Name);
             });
             Ui.WaitFor(() => ((ScatterGraph)Ui.C(screen, "Orbit2")).Plots[0].GetXData().Length > 0 && Ui.C(screen, "lblXGAP2").Text == "N/A");
+            Ui.Click(screen, "cBoxNone");
+            Ui.WaitFor(() => ((DevComponents.DotNetBar.ButtonX)Ui.C(screen, "cBoxNone")).Checked);
+            Thread.Sleep(1000);
+            Ui.Near(0.6, Ui.Run(() => ((ScatterGraph)Ui.C(screen, "Orbit2")).Plots[0].GetXData().Max()), 0.05);
             Ui.Run(() => ((SwitchButton)Ui.C(screen, "swOrbitSpec")).Value = true);
             Assert.Equal("tblSpec", Ui.Run(() => ((Panel)Ui.C(screen, "pnlActiv")).Controls[0].Name));
         }
@@ -95,6 +99,24 @@ namespace CaltaRix.Tests
             Ui.Click(screen, "buttonX1");
             Ui.WaitFor(() => screen.IsDisposed);
             Assert.False(card.IsRunning);
+        }
+
+        [Fact]
+        public void A_configuration_the_card_rejects_is_reported()
+        {
+            try
+            {
+                Ui.Shaft(3000, "x");
+                Ui.Run(() => new frmMacSelection(db.Name, false, true).Show());
+                Form mac = Ui.Open("frmMacSelection");
+                Ui.Run(() => ((ListBox)Ui.C(mac, "lstMachines")).SelectedItem = "Compressor");
+                Ui.Click(mac, "btnOpen");
+                Assert.Equal("Bad DAQ_STANDIN_CH0", Ui.Message());
+            }
+            finally
+            {
+                Ui.Shaft(3000);
+            }
         }
 
         [Fact]

@@ -15,6 +15,7 @@ namespace CaltaRix.Tests
     static class Ui
     {
         static Control loop;
+        static Exception unhandled;
 
         static Ui()
         {
@@ -24,6 +25,7 @@ namespace CaltaRix.Tests
             {
                 control = new Control();
                 control.CreateControl();
+                Application.ThreadException += (sender, e) => unhandled = e.Exception;
                 ready.Set();
                 Application.Run();
             });
@@ -55,6 +57,8 @@ namespace CaltaRix.Tests
             Stopwatch watch = Stopwatch.StartNew();
             while (!Run(condition))
             {
+                if (unhandled != null)
+                    throw new InvalidOperationException("unhandled in the program", Interlocked.Exchange(ref unhandled, null));
                 if (watch.Elapsed.TotalSeconds > seconds)
                     throw new TimeoutException("condition not met in " + seconds + " s");
                 Thread.Sleep(100);

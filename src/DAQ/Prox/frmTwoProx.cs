@@ -300,7 +300,7 @@ namespace CaltaRix
                     if (!acCoupling)
                         s1.Coupling = (CouplingType)conv.ConvertFromString("AC");
                     conv = new EnumConverter(typeof(ExcitationCurrentSource));
-                    s0.ExcitationCurrentSource = (ExcitationCurrentSource)conv.ConvertFromString("Disabled");
+                    s1.ExcitationCurrentSource = (ExcitationCurrentSource)conv.ConvertFromString("Disabled");
                     ChannelListEntry s1e = new ChannelListEntry(s1);
                     s1.SensorGain = 1;
                     ainSS.ChannelList.Add(s1e);
@@ -339,6 +339,7 @@ namespace CaltaRix
             catch (OlException ex)
             {
                 string strMsg = ex.Message;
+                MessageBox.Show(strMsg, "Error");
             }
 
             try
@@ -392,8 +393,9 @@ namespace CaltaRix
                 da.Fill(table);
                 connection01.Close();
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 connection01.Close();
                 return table;
             }
@@ -418,8 +420,9 @@ namespace CaltaRix
                 da.Fill(table);
                 connection01.Close();
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 connection01.Close();
                 return table;
 
@@ -598,7 +601,7 @@ namespace CaltaRix
             double maxAbsValue;
             maxAbsValue = Math.Max(Math.Abs(maxValueReqData), Math.Abs(minValueReqData));
 
-            for (int z = 1; z < recordedValue4.Length; z++)
+            for (int z = 0; z < recordedValue4.Length; z++)
             {
                 recValue[z] = recordedValue4[z] / maxAbsValue;
             }
@@ -634,18 +637,20 @@ namespace CaltaRix
                 fileNameTarget = Application.StartupPath + "\\TempWAV\\" +
                 lblMachine.Text + "_Pt-" + Pt + "_Dir-" + Direction + "_date-" + monthName + " " + day + ", " + year +
                 " " + time.Hour + "h" + time.Minute + "mn" + time.Second + "s" + ".WAV";
-                FileStream fs = new FileStream(fileNameTarget, FileMode.Create);
-                WaveHeaderWriter.WriteHeader(fs, bytesData.Length,
-                     1, Convert.ToInt32(Fe), maxAbsValue);
-                for (int i = 0; i < TimeLength * Fe; i++)
+                using (FileStream fs = new FileStream(fileNameTarget, FileMode.Create))
                 {
+                    WaveHeaderWriter.WriteHeader(fs, bytesData.Length,
+                         1, Convert.ToInt32(Fe), maxAbsValue);
+                    for (int i = 0; i < sampleRate; i++)
+                    {
 
-                    intData[i] = (short)(recValue[i] * 32767);
+                        intData[i] = (short)(recValue[i] * 32767);
 
+                    }
+                    Buffer.BlockCopy(intData, 0, bytesData, 0, bytesData.Length);
+                    fs.Write(bytesData, 0, bytesData.Length);
+                    fs.Close();
                 }
-                Buffer.BlockCopy(intData, 0, bytesData, 0, bytesData.Length);
-                fs.Write(bytesData, 0, bytesData.Length);
-                fs.Close();
 
             }
             catch (Exception ex)
@@ -703,10 +708,11 @@ namespace CaltaRix
             }
             catch (SqlException ex)
             {
+                connection.Close();
                 MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 Application.ExitThread();
             }
-            return DTT.Rows[0][0].ToString();
+            return DTT.Rows.Count > 0 ? DTT.Rows[0][0].ToString() : "";
         }
         //Get Points for selected route
         public DataTable getRoutePoints(string routeName)
@@ -731,8 +737,9 @@ namespace CaltaRix
                 connection.Close();
                 return DT;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 connection.Close();
                 return DT;
             }

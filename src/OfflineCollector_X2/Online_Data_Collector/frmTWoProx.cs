@@ -127,8 +127,10 @@ namespace CaltaRix
                         lblPkY2.Text = PkPk2_2.ToString("0.##");
                     }));
                 }
-                catch
+                catch (Exception exp)
                 {
+                    if (!IsDisposed)
+                        MessageBox.Show(exp.Message);
                 }
 
                 // 
@@ -348,12 +350,16 @@ namespace CaltaRix
 
                             ainSS.Stop();
 
-                            processWave();
-                            ainSS.Start();
+                            try
+                            {
+                                processWave();
+                            }
+                            finally
+                            {
+                                ainSS.Start();
+                            }
                         }                        
                     }
-
-                    ainSS.BufferQueue.QueueBuffer(buffer);   
                 }
                 catch (Exception exp)
                 {
@@ -362,7 +368,12 @@ namespace CaltaRix
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.ToString());
+                if (!IsDisposed)
+                    MessageBox.Show(ex.ToString());
+            }
+            finally
+            {
+                ainSS.BufferQueue.QueueBuffer(bufferDoneData.OlBuffer);
             }
         }
         
@@ -403,8 +414,8 @@ namespace CaltaRix
             }
             if (cBoxNone.Checked)
             {
-                FiltX = longBuffX1;
-                FiltY = longBuffY1;
+                FiltX = X;
+                FiltY = Y;
             }
         }
 
@@ -427,7 +438,7 @@ namespace CaltaRix
             int k, blockSize, ResampleSize, y1;
             double resolution, FmaxHz;
             double dt = 1.0 / Fe;
-            double span = nblines * (Fe / Fmax);
+            double span = nblines * ((double)Fe / Fmax);
             double overlapLines = (novlap * span) / 100.0;
             double stepLines = span - overlapLines;
             double totalSampleCount = nb_Averages * stepLines + span;
@@ -575,6 +586,7 @@ namespace CaltaRix
                 DevComponents.DotNetBar.MessageBoxEx.Show(e.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
 
                 Application.ExitThread();
+                return null;
             }
             
             var cmd = new SqlCommand("select PointID,AnalysisConfig from PointTable where MachineName=@btnCurrentMachine and PointNumber=@PointNumber", connection);
@@ -582,9 +594,16 @@ namespace CaltaRix
             cmd.Parameters.Add("@PointNumber", SqlDbType.Int).Value = PointsTable.Rows[currentIndex][6].ToString();
             var adapter = new SqlDataAdapter(cmd);
             var retTab = new DataTable();
-            adapter.Fill(retTab);
-            DataRow row = retTab.Rows[0];
-            connection.Close();
+            DataRow row;
+            try
+            {
+                adapter.Fill(retTab);
+                row = retTab.Rows[0];
+            }
+            finally
+            {
+                connection.Close();
+            }
 
             return row;
         }
@@ -621,14 +640,21 @@ namespace CaltaRix
                 DevComponents.DotNetBar.MessageBoxEx.Show(e.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
 
                 Application.ExitThread();
+                return null;
             }
 
             var cmd = new SqlCommand("select AnalysisConfig from PointTable where MachineName=@btnCurrentMachine and PointName=@PointName", connection);
             cmd.Parameters.Add("@btnCurrentMachine", SqlDbType.VarChar).Value = lblMachine.Text;
             cmd.Parameters.Add("@PointName", SqlDbType.NVarChar).Value = PointName1;
-            string ConfigFileName = cmd.ExecuteScalar().ToString();
-            connection.Close();
-            return ConfigFileName;
+            try
+            {
+                string ConfigFileName = cmd.ExecuteScalar().ToString();
+                return ConfigFileName;
+            }
+            finally
+            {
+                connection.Close();
+            }
         }
     }
 }

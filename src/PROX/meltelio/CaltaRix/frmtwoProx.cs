@@ -38,8 +38,9 @@ namespace CaltaRix
                 connection.Close();
                 return DT;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 connection.Close();
                 return DT;
             }
@@ -60,8 +61,9 @@ namespace CaltaRix
                 connection.Close();
                 return DT;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 connection.Close();
                 return DT;
             }
@@ -85,11 +87,12 @@ namespace CaltaRix
             }
             catch (SqlException ex)
             {
+                connection.Close();
                 MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 Application.ExitThread();
             }
 
-            return dt.Rows[0][0].ToString();
+            return dt.Rows.Count > 0 ? dt.Rows[0][0].ToString() : "";
         }
 
         private string GetSiteName(string PlantName)
@@ -110,11 +113,12 @@ namespace CaltaRix
             }
             catch (SqlException ex)
             {
+                connection.Close();
                 MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 Application.ExitThread();
             }
 
-            return dt.Rows[0][0].ToString();
+            return dt.Rows.Count > 0 ? dt.Rows[0][0].ToString() : "";
         }
 
         private void btnSwitchCard_ValueChanged(object sender, EventArgs e)
@@ -133,8 +137,10 @@ namespace CaltaRix
                     ainSS.Start();
 
                 }
-                catch
+                catch (Exception ex)
                 {
+                    MessageBox.Show(ex.Message, "Error");
+                    btnSwitchCard.Value = false;
                 }
             }
 

@@ -436,7 +436,8 @@ namespace CaltaRix
             if (!MachineSelected)
             {
                 DtMac = GetMachines(_DB);
-                lblMachine.Text = DtMac.Rows[0].ItemArray[0].ToString();
+                if (DtMac.Rows.Count > 0)
+                    lblMachine.Text = DtMac.Rows[0].ItemArray[0].ToString();
             }
             else
                 lblMachine.Text = _Mac;
@@ -467,12 +468,12 @@ namespace CaltaRix
                 i++;
             }
             cbxP1.SelectedIndex = 0;
-            cbxP2.SelectedIndex = 1;
+            cbxP2.SelectedIndex = Math.Min(1, cbxP2.Items.Count - 1);
             PointName1 = cbxP1.Items[0].ToString();
-            PointName2 = cbxP2.Items[1].ToString();
+            PointName2 = cbxP2.Items[cbxP2.SelectedIndex].ToString();
 
             IndexPoint1 = 0;
-            IndexPoint2 = 1;
+            IndexPoint2 = cbxP2.SelectedIndex;
 
 
 
@@ -534,6 +535,7 @@ namespace CaltaRix
                     {
 
                         MessageBox.Show(e.Message);
+                        return;
                     }
                     Console.WriteLine("ainSS activated");
 
@@ -553,8 +555,9 @@ namespace CaltaRix
                 }
 
             }
-            catch
+            catch (Exception e)
             {
+                MessageBox.Show(e.Message);
             }
 
 

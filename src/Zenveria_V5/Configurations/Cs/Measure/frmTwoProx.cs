@@ -71,13 +71,20 @@ namespace CaltaRix
                 DevComponents.DotNetBar.MessageBoxEx.EnableGlass = false;
                 DevComponents.DotNetBar.MessageBoxEx.Show(SE.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 Application.ExitThread();
+                return Guid.Empty;
             }
             SqlCommand command = new SqlCommand("select MachineID from MachineTable where MachineName=@MachineName", connection);
             command.Parameters.Add("@MachineName", SqlDbType.VarChar).Value = lblMachine.Text;
 
-            Guid MachineID = new Guid(command.ExecuteScalar().ToString());
-            connection.Close();
-            return MachineID;
+            try
+            {
+                Guid MachineID = new Guid(command.ExecuteScalar().ToString());
+                return MachineID;
+            }
+            finally
+            {
+                connection.Close();
+            }
         }
 
         void processWave()
@@ -118,7 +125,7 @@ namespace CaltaRix
             Max1 = ArrayOperation.GetMax(ch1);
             Min1 = ArrayOperation.GetMin(ch1);
             Amp1 = (Math.Max(Math.Abs(Max1), Math.Abs(Min1)));
-            for (int I = 1; I < ch1.Length; I++)
+            for (int I = 0; I < ch1.Length; I++)
             {
                 nch1[I] = ch1[I] / Amp1;
             }
@@ -126,7 +133,7 @@ namespace CaltaRix
             Max2 = ArrayOperation.GetMax(ch2);
             Min2 = ArrayOperation.GetMin(ch2);
             Amp2 = (Math.Max(Math.Abs(Max2), Math.Abs(Min2)));
-            for (int I = 1; I < ch2.Length; I++)
+            for (int I = 0; I < ch2.Length; I++)
             {
                 nch2[I] = ch2[I] / Amp2;
             }
@@ -134,7 +141,7 @@ namespace CaltaRix
             Max3 = ArrayOperation.GetMax(ch3);
             Min3 = ArrayOperation.GetMin(ch3);
             Amp3 = (Math.Max(Math.Abs(Max3), Math.Abs(Min3)));
-            for (int I = 1; I < ch2.Length; I++)
+            for (int I = 0; I < ch2.Length; I++)
             {
                 nch3[I] = ch3[I] / Amp3;
             }
@@ -142,7 +149,7 @@ namespace CaltaRix
             Max4 = ArrayOperation.GetMax(ch4);
             Min4 = ArrayOperation.GetMin(ch4);
             Amp4 = (Math.Max(Math.Abs(Max4), Math.Abs(Min4)));
-            for (int I = 1; I < ch2.Length; I++)
+            for (int I = 0; I < ch2.Length; I++)
             {
                 nch4[I] = ch4[I] / Amp4;
             }
@@ -344,7 +351,7 @@ namespace CaltaRix
 
                 connection.Close();
             }
-            catch (SqlException myerror)
+            catch (Exception myerror)
             {
                 DevComponents.DotNetBar.MessageBoxEx.EnableGlass = false;
                 DevComponents.DotNetBar.MessageBoxEx.Show(myerror.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
