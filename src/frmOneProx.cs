@@ -119,7 +119,7 @@ namespace CaltaRix
                     enablingButtons();
                     recording = false;
                     CurrentStrem = 0;
-                    file1.Close();
+                    lock (this) file1.Close();
                     if (file2 != null) file2.Close();                   
                     lblMsg.Visible = false;
                     btnRecord.Tag = "0";

@@ -549,7 +549,7 @@ namespace CaltaRix
                 recording = false;
                 btnRecord.Enabled = true;
                 CurrentStrem = 0;
-                file1.Close();
+                lock (this) file1.Close();
                 if (file2 != null) file2.Close();
                 if (file3 != null) file3.Close();
                 lblMsg.Visible = false;

@@ -213,8 +213,12 @@ namespace CaltaRix
                                         progressBarX1.Text = "Recording ... Please Wait";
                                     });
                                 CurrentStrem = CurrentStrem + 1;
-                                dataChannel1.AppendData(data[0]);
-                                dataChannel2.AppendData(data[1]);
+                                lock (this)
+                                    if (recording)
+                                    {
+                                        dataChannel1.AppendData(data[0]);
+                                        dataChannel2.AppendData(data[1]);
+                                    }
                             }
                             else
                             {

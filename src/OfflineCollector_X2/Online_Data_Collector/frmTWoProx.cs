@@ -317,10 +317,14 @@ namespace CaltaRix
                             }
                             CurrentStrem++;
                             
-                            dataChannel1.AppendData(volts[0]);
-                            dataChannel2.AppendData(volts[1]);
-                            dataChannel3.AppendData(volts[2]);
-                            dataChannel4.AppendData(volts[3]);
+                            lock (this)
+                                if (recording)
+                                {
+                                    dataChannel1.AppendData(volts[0]);
+                                    dataChannel2.AppendData(volts[1]);
+                                    dataChannel3.AppendData(volts[2]);
+                                    dataChannel4.AppendData(volts[3]);
+                                }
                         }
                         else
                         {
