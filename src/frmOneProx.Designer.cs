@@ -682,7 +682,7 @@ namespace CaltaRix
             this.Name = "frmOneProx";
             this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "CaltaRix - One proximity pair";
-            this.Load += new System.EventHandler(this.Meltelio_Load);
+            this.Load += new System.EventHandler(this.frmOneProx_Load);
             this.Shown += new System.EventHandler(this.frmOneProx_Shown);
             this.tableLayoutPanel13.ResumeLayout(false);
             this.tableLayoutPanel1.ResumeLayout(false);

@@ -340,7 +340,7 @@ namespace CaltaRix
 
         #region Events
 
-        private void Meltelio_Load(object sender, EventArgs e)
+        private void frmOneProx_Load(object sender, EventArgs e)
         {
             OrbitPlot.Plots[0].XAxis.Mode = NationalInstruments.UI.AxisMode.Fixed;
             OrbitPlot.Plots[0].YAxis.Mode = NationalInstruments.UI.AxisMode.Fixed;

@@ -824,8 +824,8 @@ namespace CaltaRix
             this.Name = "frmTwoProx";
             this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "CaltaRix - Two proximity pairs";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Meltelio_FormClosing);
-            this.Load += new System.EventHandler(this.Meltelio_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.frmTwoProx_FormClosing);
+            this.Load += new System.EventHandler(this.frmTwoProx_Load);
             this.tableLayoutPanel13.ResumeLayout(false);
             this.tableLayoutPanel11.ResumeLayout(false);
             this.tableLayoutPanel7.ResumeLayout(false);

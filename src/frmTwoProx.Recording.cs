@@ -442,7 +442,7 @@ namespace CaltaRix
         /*
          * this handle closing events 
          */
-        private void Meltelio_FormClosing(object sender, FormClosingEventArgs e)
+        private void frmTwoProx_FormClosing(object sender, FormClosingEventArgs e)
         {
             try
             {

@@ -416,7 +416,7 @@ namespace CaltaRix
             InitializeComponent();
         }
 
-        private void Meltelio_Load(object sender, EventArgs e)
+        private void frmTwoProx_Load(object sender, EventArgs e)
         {
             cbxNbRevolutions.SelectedIndex = 4;
             Orbit1.Plots[0].XAxis.Mode = AxisMode.Fixed;
