@@ -363,8 +363,8 @@ namespace CaltaRix
                 currentMachine = lblMachine.Text = _Mac;
             }
 
-            xGain = System.Convert.ToDouble(Properties.Settings.Default.y1Attenuator.ToString());
-            yGain = System.Convert.ToDouble(Properties.Settings.Default.y1Attenuator.ToString());
+            xGain = Properties.Settings.Default.y1Attenuator;
+            yGain = Properties.Settings.Default.y1Attenuator;
 
             Sensor1Sensitivity = Properties.Settings.Default.Xsens;
             Sensor2Sensitivity = Properties.Settings.Default.Ysens;
@@ -504,9 +504,7 @@ namespace CaltaRix
         public void Calc_fft1(double[] waveform, int Fe)
         {
             double[] Vm;
-            double[] ff = new double[waveform.Length / 2];
             StringBuilder units;
-            int nbPkPk;
 
             ScalingMode scaling = ScalingMode.Linear;
             DisplayUnits display = DisplayUnits.PeakAmplitude;
@@ -520,23 +518,19 @@ namespace CaltaRix
             Array.ConstrainedCopy(waveform, 0, tempArray, 0, waveform.Length);
             window.Apply(tempArray, out windowCorrectionFactor, out windowCorrectedPowerFactor);
 
-            double[] powerSpectrum = new double[tempArray.Length / 2];
-            powerSpectrum = Measurements.AutoPowerSpectrum(tempArray, 1.0 / (double)Fe, out deltaFreq);
+            double[] powerSpectrum = Measurements.AutoPowerSpectrum(tempArray, 1.0 / Fe, out deltaFreq);
 
             units = new StringBuilder("V", 256);
-            Vm = new double[waveform.Length / 2];
 
 
             Vm = Measurements.SpectrumUnitConversion(powerSpectrum, SpectrumType.Power, scaling, display, deltaFreq, windowCorrectionFactor, windowCorrectedPowerFactor, units);
 
             MaximumDetected = CurrentSpeed / 60.0 / deltaFreq;
 
-            double ddd = Vm[Convert.ToInt32(MaximumDetected)];
-
             double newDf;
-            Measurements.AmplitudePhaseSpectrum(longBuffTach, false, 1 / (double)Fe, out amplitudeSpectrumTach, out phaseSpectrumTach, out newDf);
-            Measurements.AmplitudePhaseSpectrum(longBuffY, false, 1 / (double)Fe, out amplitudeSpectrumAcc2, out phaseSpectrumAcc2, out newDf);
-            Measurements.AmplitudePhaseSpectrum(longBuffX, false, 1 / (double)Fe, out amplitudeSpectrumAcc1, out phaseSpectrumAcc1, out newDf);
+            Measurements.AmplitudePhaseSpectrum(longBuffTach, false, 1.0 / Fe, out amplitudeSpectrumTach, out phaseSpectrumTach, out newDf);
+            Measurements.AmplitudePhaseSpectrum(longBuffY, false, 1.0 / Fe, out amplitudeSpectrumAcc2, out phaseSpectrumAcc2, out newDf);
+            Measurements.AmplitudePhaseSpectrum(longBuffX, false, 1.0 / Fe, out amplitudeSpectrumAcc1, out phaseSpectrumAcc1, out newDf);
 
             Angle1 = MODULO(ConvertAngleToDeg(phaseSpectrumTach[Convert.ToInt32(MaximumDetected)]) - ConvertAngleToDeg(phaseSpectrumAcc1[Convert.ToInt32(MaximumDetected)]));
             Angle2 = MODULO(ConvertAngleToDeg(phaseSpectrumTach[Convert.ToInt32(MaximumDetected)]) - ConvertAngleToDeg(phaseSpectrumAcc2[Convert.ToInt32(MaximumDetected)]));
@@ -550,7 +544,7 @@ namespace CaltaRix
             //Calcul Courbe Gap X -----------------------
             this.Spec1.BeginUpdate();
             Spec1.Plots[0].PlotY(Vm, 0.0, deltaFreq * 60);
-            ((this.Spec1.Plots[0] as NationalInstruments.UI.XYPlot).XAxis as NationalInstruments.UI.Scale).Range = new NationalInstruments.UI.Range(0, 18000);
+            Spec1.Plots[0].XAxis.Range = new NationalInstruments.UI.Range(0, 18000);
             this.Curs1.XPosition = CurrentSpeed;
 
             this.Spec1.EndUpdate();
@@ -560,9 +554,7 @@ namespace CaltaRix
         public void Calc_fft2(double[] waveform, int Fe)
         {
             double[] Vm;
-            double[] ff = new double[waveform.Length / 2];
             StringBuilder units;
-            int nbPkPk;
 
             ScalingMode scaling = ScalingMode.Linear;
             DisplayUnits display = DisplayUnits.PeakAmplitude;
@@ -576,11 +568,9 @@ namespace CaltaRix
             Array.ConstrainedCopy(waveform, 0, tempArray, 0, waveform.Length);
             window.Apply(tempArray, out windowCorrectionFactor, out windowCorrectedPowerFactor);
 
-            double[] powerSpectrum = new double[tempArray.Length / 2];
-            powerSpectrum = Measurements.AutoPowerSpectrum(tempArray, 1.0 / (double)Fe, out deltaFreq);
+            double[] powerSpectrum = Measurements.AutoPowerSpectrum(tempArray, 1.0 / Fe, out deltaFreq);
 
             units = new StringBuilder("V", 256);
-            Vm = new double[waveform.Length / 2];
 
 
             Vm = Measurements.SpectrumUnitConversion(powerSpectrum, SpectrumType.Power, scaling, display, deltaFreq, windowCorrectionFactor, windowCorrectedPowerFactor, units);
@@ -591,7 +581,7 @@ namespace CaltaRix
             //Calcul Courbe Gap X -----------------------
             this.Spec2.BeginUpdate();
             Spec2.Plots[0].PlotY(Vm, 0.0, deltaFreq * 60);
-            ((this.Spec2.Plots[0] as NationalInstruments.UI.XYPlot).XAxis as NationalInstruments.UI.Scale).Range = new NationalInstruments.UI.Range(0, 18000);
+            Spec2.Plots[0].XAxis.Range = new NationalInstruments.UI.Range(0, 18000);
             this.Curs2.XPosition = CurrentSpeed;
 
             this.Spec2.EndUpdate();
