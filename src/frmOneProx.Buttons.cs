@@ -58,13 +58,13 @@ namespace CaltaRix
           
      
                     file1 = new TdmsFile(Application.StartupPath + "//TD1.tdms", new TdmsFileOptions());
-                    channelGroup1 = new TdmsChannelGroup("TDMSEXP" + 0.ToString());
-                    dataChannel1 = new TdmsChannel("PROX" + 0.ToString(), TdmsDataType.Double);
-                    dataChannel2 = new TdmsChannel("PROX" + 1.ToString(), TdmsDataType.Double);              
+                    channelGroup1 = new TdmsChannelGroup("TDMSEXP0");
+                    dataChannel1 = new TdmsChannel("PROX0", TdmsDataType.Double);
+                    dataChannel2 = new TdmsChannel("PROX1", TdmsDataType.Double);              
                 
            
                 btnRecord.Tag = "1";
-                NbRevolutions = Convert.ToInt16(cbxNbRevolutions.SelectedIndex) + 1;
+                NbRevolutions = cbxNbRevolutions.SelectedIndex + 1;
                 int TimeL = 10;
                 switch (cbxTimeLength.SelectedIndex)
                 {
@@ -96,8 +96,8 @@ namespace CaltaRix
                         TimeL = 10;
                         break;
                 }
-                Blocks = (TimeL * Fe) / 10240;
-                progressBarX1.Maximum = (int)Convert.ToInt16(Blocks);
+                Blocks = (TimeL * Fe) / samplesPerChannel;
+                progressBarX1.Maximum = Convert.ToInt16(Blocks);
 
                 TdmsChannelGroupCollection collectiongroup = file1.GetChannelGroups();
                 collectiongroup.Add(channelGroup1);
@@ -169,13 +169,9 @@ namespace CaltaRix
 
         private void WriteWav(AnalogWaveform<double> wave, string Direction, int Dir, string Pt)
         {
-            Stopwatch sw = Stopwatch.StartNew();
-            sw.Start();
-            sw.Stop();
             double Peak;
-            double[] data = new double[wave.GetRawData().Length];
-            double[] Normdata = new double[wave.GetRawData().Length];
-            data = wave.GetRawData();
+            double[] data = wave.GetRawData();
+            double[] Normdata = new double[data.Length];
             double MAX;
             double MIN;
 
@@ -197,9 +193,9 @@ namespace CaltaRix
 
             int WaveSize = 0;
             if (TimeLength > 0)
-                WaveSize = (int)((double)Fe * TimeSpan.FromSeconds((double)TimeLength).TotalSeconds);
+                WaveSize = (int)(Fe * TimeSpan.FromSeconds(TimeLength).TotalSeconds);
             else
-                WaveSize = (int)((double)Fe * TimeSpan.FromSeconds(10).TotalSeconds);
+                WaveSize = (int)(Fe * TimeSpan.FromSeconds(10).TotalSeconds);
 
             short[] shortBuf = new short[WaveSize];
             byte[] byteBuf = new byte[WaveSize * 2];
@@ -214,7 +210,7 @@ namespace CaltaRix
                 String day = System.DateTime.Now.Day.ToString();
                 String year = System.DateTime.Now.Year.ToString();
 
-                string FilePath = Application.StartupPath + "\\TempWAV\\" +currentMachine +"_Pt-" + Pt + "_Dir-" + Direction + "_date-" + month + " " + day + ", " + year + " " + "" + dt.Hour + "h" + dt.Minute + "mn" + dt.Second + "s.WAV";
+                string FilePath = Application.StartupPath + "\\TempWAV\\" +currentMachine +"_Pt-" + Pt + "_Dir-" + Direction + "_date-" + month + " " + day + ", " + year + " " + dt.Hour + "h" + dt.Minute + "mn" + dt.Second + "s.WAV";
                 using (Stream fs = new FileStream(FilePath, FileMode.Create))
                 {
                     WaveHeaderWriter.WriteHeader(fs, byteBuf.Length, 1, Convert.ToInt32(Fe), Peak);
@@ -232,16 +228,15 @@ namespace CaltaRix
                 MessageBoxEx.Show(ex.Message);
                 return;
             }
-            sw = Stopwatch.StartNew();
         }
 
         private void cbxNbRevolutions_DropDownClosed(object sender, EventArgs e)
         {
-            NbRevolutions = Convert.ToInt16(cbxNbRevolutions.SelectedIndex) + 1;
+            NbRevolutions = cbxNbRevolutions.SelectedIndex + 1;
 
-            wfCh1.Plots[0].HistoryCapacity = Convert.ToInt32(Fe * Convert.ToDouble(NbRevolutions) / (CurrentSpeed / 60));
-            wfCh2.Plots[0].HistoryCapacity = Convert.ToInt32(Fe * Convert.ToDouble(NbRevolutions) / (CurrentSpeed / 60));
-            OrbitPlot.Plots[0].HistoryCapacity = Convert.ToInt32(Fe * Convert.ToDouble(NbRevolutions) / (CurrentSpeed / 60));
+            wfCh1.Plots[0].HistoryCapacity = Convert.ToInt32(Fe * NbRevolutions / (CurrentSpeed / 60));
+            wfCh2.Plots[0].HistoryCapacity = Convert.ToInt32(Fe * NbRevolutions / (CurrentSpeed / 60));
+            OrbitPlot.Plots[0].HistoryCapacity = Convert.ToInt32(Fe * NbRevolutions / (CurrentSpeed / 60));
         }
 
         private void cBoxCh1_Click(object sender, EventArgs e)

@@ -103,11 +103,11 @@ namespace CaltaRix
             short[] shaArray = new short[samples.Length];
             byte[] buffer = new byte[samples.Length * 2];
             for (int I = 0; I < samples.Length; I++)
-                shaArray[I] = (short)(samples[I] / peak * 32767);
+                shaArray[I] = (short)(samples[I] / peak * short.MaxValue);
             System.Buffer.BlockCopy(shaArray, 0, buffer, 0, buffer.Length);
             using (FileStream SignalChannel = new FileStream(path, FileMode.Create))
             {
-                WaveHeaderWriter.WriteHeader(SignalChannel, buffer.Length, 1, 51200);
+                WaveHeaderWriter.WriteHeader(SignalChannel, buffer.Length, 1, Convert.ToInt32(Fe));
                 SignalChannel.Write(buffer, 0, buffer.Length);
             }
         }
