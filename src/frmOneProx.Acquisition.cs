@@ -24,7 +24,7 @@ namespace CaltaRix
 
                 if (buffer1.ValidSamples > 0)
                 {
-                    double[][] data = new double[0x5][];
+                    double[][] data = new double[5][];
                     data[0] = buffer1.GetDataAsSensor(ainSS.ChannelList[0]);
                     data[1] = buffer1.GetDataAsSensor(ainSS.ChannelList[1]);                    
                     data[4] = buffer1.GetDataAsVolts(ainSS.ChannelList[2]);                    
@@ -33,16 +33,16 @@ namespace CaltaRix
                     double[] rpmdata1 = new double[Rawdata1.Length];
 
                     double Numerateur = 12000000;
-                    double rpm = 0;
+                    double rps = 0;
                     double gain = 1;
 
                     for (int i = 0; i < Rawdata1.Length; i++)
                     {
                         if (Rawdata1[i] != 0)
-                            rpm = Numerateur / (Rawdata1[i] * ticksPerRev);
+                            rps = Numerateur / (Rawdata1[i] * ticksPerRev);
                         else
-                            rpm = 0;
-                        rpmdata1[i] = rpm * 60 * gain;
+                            rps = 0;
+                        rpmdata1[i] = rps * 60 * gain;
                     }
 
                     
@@ -329,8 +329,7 @@ namespace CaltaRix
             MachineRequete.Parameters.Add("@PointName", SqlDbType.NVarChar).Value = lblPoint.Text;
             try
             {
-                string FichierConfigName = MachineRequete.ExecuteScalar().ToString();
-                return FichierConfigName;
+                return MachineRequete.ExecuteScalar().ToString();
             }
             finally
             {
@@ -415,7 +414,7 @@ namespace CaltaRix
             try
             {
                 //####Configure and queue the buffers
-                numberOfBuffers = Convert.ToInt32(nbrBuffer);
+                numberOfBuffers = nbrBuffer;
                 ainSS.BufferQueue.FreeAllQueuedBuffers();
                 daqBuffers = new OlBuffer[Convert.ToInt32(numberOfBuffers)];
                 for (int i = 0; i < numberOfBuffers; i++)
@@ -437,24 +436,24 @@ namespace CaltaRix
                 {
                     index = Chan0;
                     SupportedChannelInfo sChannelInfo = ainSS.SupportedChannels.GetChannelInfo(SubsystemType.AnalogInput, index);
-                    System.ComponentModel.EnumConverter ccc = new System.ComponentModel.EnumConverter(typeof(CouplingType));
-                    sChannelInfo.Coupling = (CouplingType)ccc.ConvertFromString("DC");
+                    System.ComponentModel.EnumConverter conv = new System.ComponentModel.EnumConverter(typeof(CouplingType));
+                    sChannelInfo.Coupling = (CouplingType)conv.ConvertFromString("DC");
                     if (!_UseGap)
-                        sChannelInfo.Coupling = (CouplingType)ccc.ConvertFromString("AC");
-                    ccc = new System.ComponentModel.EnumConverter(typeof(ExcitationCurrentSource));
-                    sChannelInfo.ExcitationCurrentSource = (ExcitationCurrentSource)ccc.ConvertFromString("Disabled");
+                        sChannelInfo.Coupling = (CouplingType)conv.ConvertFromString("AC");
+                    conv = new System.ComponentModel.EnumConverter(typeof(ExcitationCurrentSource));
+                    sChannelInfo.ExcitationCurrentSource = (ExcitationCurrentSource)conv.ConvertFromString("Disabled");
                     sChannelInfo.SensorGain = xGain * 1000 / Sensor1Sensitivity;
                     ChannelListEntry channel = new ChannelListEntry(sChannelInfo);
                     ainSS.ChannelList.Add(channel);
 
                     index = Chan1;
                     SupportedChannelInfo sChannelInfo1 = ainSS.SupportedChannels.GetChannelInfo(SubsystemType.AnalogInput, index);
-                    System.ComponentModel.EnumConverter cc1c = new System.ComponentModel.EnumConverter(typeof(CouplingType));
-                    sChannelInfo1.Coupling = (CouplingType)cc1c.ConvertFromString("DC");
+                    System.ComponentModel.EnumConverter conv1 = new System.ComponentModel.EnumConverter(typeof(CouplingType));
+                    sChannelInfo1.Coupling = (CouplingType)conv1.ConvertFromString("DC");
                     if (!_UseGap)
-                        sChannelInfo1.Coupling = (CouplingType)cc1c.ConvertFromString("AC");
-                    cc1c = new System.ComponentModel.EnumConverter(typeof(ExcitationCurrentSource));
-                    sChannelInfo1.ExcitationCurrentSource = (ExcitationCurrentSource)cc1c.ConvertFromString("Disabled");
+                        sChannelInfo1.Coupling = (CouplingType)conv1.ConvertFromString("AC");
+                    conv1 = new System.ComponentModel.EnumConverter(typeof(ExcitationCurrentSource));
+                    sChannelInfo1.ExcitationCurrentSource = (ExcitationCurrentSource)conv1.ConvertFromString("Disabled");
                     ChannelListEntry channel1 = new ChannelListEntry(sChannelInfo1);
                     sChannelInfo1.SensorGain = yGain * 1000 / Sensor2Sensitivity;
                     ainSS.ChannelList.Add(channel1);
@@ -467,8 +466,7 @@ namespace CaltaRix
             }
             catch (OlException errorCaught)
             {
-                string error = errorCaught.Message;
-                System.Windows.Forms.MessageBox.Show(error, "Error");
+                System.Windows.Forms.MessageBox.Show(errorCaught.Message, "Error");
             }
         }
         private void switchButton1_ValueChanged(object sender, EventArgs e)
@@ -615,8 +613,7 @@ namespace CaltaRix
 
             try
             {
-                Guid IDMachine = new Guid(MachineRequete.ExecuteScalar().ToString());
-                return IDMachine;
+                return new Guid(MachineRequete.ExecuteScalar().ToString());
             }
             finally
             {
