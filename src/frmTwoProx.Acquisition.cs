@@ -33,37 +33,37 @@ namespace CaltaRix
                     return;
                 }
 
-                double[][] volts = new double[5][];
-                volts[0] = buffer.GetDataAsSensor(ainSS.ChannelList[0]);
-                volts[1] = buffer.GetDataAsSensor(ainSS.ChannelList[1]);
-                volts[2] = buffer.GetDataAsSensor(ainSS.ChannelList[2]);
-                volts[3] = buffer.GetDataAsSensor(ainSS.ChannelList[3]);
-                volts[4] = buffer.GetDataAsVolts(ainSS.ChannelList[4]);
+                double[][] data = new double[5][];
+                data[0] = buffer.GetDataAsSensor(ainSS.ChannelList[0]);
+                data[1] = buffer.GetDataAsSensor(ainSS.ChannelList[1]);
+                data[2] = buffer.GetDataAsSensor(ainSS.ChannelList[2]);
+                data[3] = buffer.GetDataAsSensor(ainSS.ChannelList[3]);
+                data[4] = buffer.GetDataAsVolts(ainSS.ChannelList[4]);
 
                 uint[] ctr1Data = buffer.GetDataAsRawUInt32(ainSS.ChannelList[4]);
 
-                var spacing = new double[ctr1Data.Length];
+                var rpmData = new double[ctr1Data.Length];
                 var digFilt = 1.0;
                 var f_counter = 12.0e6; //12MHz
                 var speed1x_RPM = 1.0;
 
                 for (int i = 0; i < ctr1Data.Length; ++i)
                 {
-                    var difference_a = ctr1Data[i] == 0 ? 0 : (f_counter / (ctr1Data[i] * digFilt));
-                    spacing[i] = difference_a * 60 * speed1x_RPM;
+                    var rps = ctr1Data[i] == 0 ? 0 : (f_counter / (ctr1Data[i] * digFilt));
+                    rpmData[i] = rps * 60 * speed1x_RPM;
                 }
 
                 Console.WriteLine("UseGap" + _UseGap.ToString());
 
                 SetTextVO("0");
                 CurrentSpeed = 10000;
-                for (int i = 0; i < spacing.Length; i++)
+                for (int i = 0; i < rpmData.Length; i++)
                 {
-                    if (spacing[i] > 6)
+                    if (rpmData[i] > 6)
                     {
-                        CurrentSpeed = spacing[i];
-                        SetTextVO(spacing[i].ToString("#"));
-                        Console.WriteLine("Speed = " + spacing[i].ToString("#"));
+                        CurrentSpeed = rpmData[i];
+                        SetTextVO(rpmData[i].ToString("#"));
+                        Console.WriteLine("Speed = " + rpmData[i].ToString("#"));
                         break;
                     }
                 }
@@ -73,24 +73,24 @@ namespace CaltaRix
                     lblPkX1.Invoke(new MethodInvoker(delegate
                     {
                         Array.Copy(longBuffX1, 0, longBuffX_temp1, 0, longBuffX1.Length);
-                        Array.Copy(longBuffX_temp1, volts[0].Length, longBuffX1, 0, longBuffX_temp1.Length - volts[0].Length);
-                        Array.Copy(volts[0], 0, longBuffX1, longBuffX1.Length - volts[0].Length, volts[0].Length);
+                        Array.Copy(longBuffX_temp1, data[0].Length, longBuffX1, 0, longBuffX_temp1.Length - data[0].Length);
+                        Array.Copy(data[0], 0, longBuffX1, longBuffX1.Length - data[0].Length, data[0].Length);
                         
                         Array.Copy(longBuffY1, 0, longBuffY_temp1, 0, longBuffY1.Length);
-                        Array.Copy(longBuffY_temp1, volts[1].Length, longBuffY1, 0, longBuffY_temp1.Length - volts[1].Length);
-                        Array.Copy(volts[1], 0, longBuffY1, longBuffY1.Length - volts[1].Length, volts[1].Length);
+                        Array.Copy(longBuffY_temp1, data[1].Length, longBuffY1, 0, longBuffY_temp1.Length - data[1].Length);
+                        Array.Copy(data[1], 0, longBuffY1, longBuffY1.Length - data[1].Length, data[1].Length);
 
                         Array.Copy(longBuffX2, 0, longBuffX_temp2, 0, longBuffX2.Length);
-                        Array.Copy(longBuffX_temp2, volts[2].Length, longBuffX2, 0, longBuffX_temp2.Length - volts[2].Length);
-                        Array.Copy(volts[2], 0, longBuffX2, longBuffX2.Length - volts[2].Length, volts[2].Length);
+                        Array.Copy(longBuffX_temp2, data[2].Length, longBuffX2, 0, longBuffX_temp2.Length - data[2].Length);
+                        Array.Copy(data[2], 0, longBuffX2, longBuffX2.Length - data[2].Length, data[2].Length);
 
                         Array.Copy(longBuffY2, 0, longBuffY_temp2, 0, longBuffY2.Length);
-                        Array.Copy(longBuffY_temp2, volts[3].Length, longBuffY2, 0, longBuffY_temp2.Length - volts[3].Length);
-                        Array.Copy(volts[3], 0, longBuffY2, longBuffY2.Length - volts[3].Length, volts[3].Length);
+                        Array.Copy(longBuffY_temp2, data[3].Length, longBuffY2, 0, longBuffY_temp2.Length - data[3].Length);
+                        Array.Copy(data[3], 0, longBuffY2, longBuffY2.Length - data[3].Length, data[3].Length);
 
                         Array.Copy(longBuffTach1, 0, longBuffTach_temp, 0, longBuffTach1.Length);
-                        Array.Copy(longBuffTach_temp, volts[4].Length, longBuffTach1, 0, longBuffTach_temp.Length - volts[4].Length);
-                        Array.Copy(volts[4], 0, longBuffTach1, longBuffTach1.Length - volts[4].Length, volts[4].Length);
+                        Array.Copy(longBuffTach_temp, data[4].Length, longBuffTach1, 0, longBuffTach_temp.Length - data[4].Length);
+                        Array.Copy(data[4], 0, longBuffTach1, longBuffTach1.Length - data[4].Length, data[4].Length);
 
                         SpectrumToPlot1 = Calc_fft(longBuffX1, longBuffY1, Convert.ToInt32(Fe));
                         lblPhaseX1.Text = SpectrumToPlot1.Item4.ToString("0.#");
@@ -104,23 +104,23 @@ namespace CaltaRix
                         lblPhaseY2.Text = SpectrumToPlot2.Item5.ToString("0.#");
                         Angle2_2ndPointGlobal = SpectrumToPlot2.Item5;
 
-                        Pk1Max_1 = volts[0].Max();
-                        Pk1Min_1 = volts[0].Min();
+                        Pk1Max_1 = data[0].Max();
+                        Pk1Min_1 = data[0].Min();
                         PkPk1_1 = Pk1Max_1 - Pk1Min_1;
 
-                        Pk2Max_1 = volts[1].Max();
-                        Pk2Min_1 = volts[1].Min();
+                        Pk2Max_1 = data[1].Max();
+                        Pk2Min_1 = data[1].Min();
                         PkPk2_1 = Pk2Max_1 - Pk2Min_1;
 
                         lblPkX1.Text = PkPk1_1.ToString("0.##");
                         lblPkY1.Text = PkPk2_1.ToString("0.##");
 
-                        Pk1Max_2 = volts[2].Max();
-                        Pk1Min_2 = volts[2].Min();
+                        Pk1Max_2 = data[2].Max();
+                        Pk1Min_2 = data[2].Min();
                         PkPk1_2 = Pk1Max_2 - Pk1Min_2;
 
-                        Pk2Max_2 = volts[3].Max();
-                        Pk2Min_2 = volts[3].Min();
+                        Pk2Max_2 = data[3].Max();
+                        Pk2Min_2 = data[3].Min();
                         PkPk2_2 = Pk2Max_2 - Pk2Min_2;
 
                         lblPkX2.Text = PkPk1_2.ToString("0.##");
@@ -140,9 +140,9 @@ namespace CaltaRix
                 wfCh1.Invoke(new MethodInvoker(delegate
                 {
                     wfCh1.BeginUpdate();
-                    ((Annotation)wfCh1.Annotations[0]).Caption = ("+Pk " + Pk1Max_1.ToString("0.##") + " [mils]");
-                    ((Annotation)wfCh1.Annotations[1]).Caption = ("-Pk " + Pk1Min_1.ToString("0.##") + " [mils]");                    
-                    wfCh1.Plots[0].PlotYAppend(longBuffX1, 1.953125E-05);
+                    wfCh1.Annotations[0].Caption = "+Pk " + Pk1Max_1.ToString("0.##") + " [mils]";
+                    wfCh1.Annotations[1].Caption = "-Pk " + Pk1Min_1.ToString("0.##") + " [mils]";                    
+                    wfCh1.Plots[0].PlotYAppend(longBuffX1, 1 / Fe);
                     wfCh1.EndUpdate();
                 }));
 
@@ -153,9 +153,9 @@ namespace CaltaRix
                 wfCh2.Invoke(new MethodInvoker(delegate
                 {
                     wfCh2.BeginUpdate();
-                    ((Annotation)wfCh2.Annotations[0]).Caption = ("+Pk " + Pk2Max_1.ToString("0.##") + " [mils]");                    
-                    ((Annotation)wfCh2.Annotations[1]).Caption = ("-Pk " + Pk2Min_1.ToString("0.## [mils]"));
-                    wfCh2.Plots[0].PlotYAppend(longBuffY1, 1.953125E-05);
+                    wfCh2.Annotations[0].Caption = "+Pk " + Pk2Max_1.ToString("0.##") + " [mils]";                    
+                    wfCh2.Annotations[1].Caption = "-Pk " + Pk2Min_1.ToString("0.## [mils]");
+                    wfCh2.Plots[0].PlotYAppend(longBuffY1, 1 / Fe);
                     wfCh2.EndUpdate();
                 }));
 
@@ -166,9 +166,9 @@ namespace CaltaRix
                 wfCh3.Invoke(new MethodInvoker(delegate
                 {
                     wfCh3.BeginUpdate();
-                    ((Annotation)wfCh3.Annotations[0]).Caption = ("+Pk " + Pk1Max_2.ToString("0.##") + " [mils]");                    
-                    ((Annotation)wfCh3.Annotations[1]).Caption = ("-Pk " + Pk1Min_2.ToString("0.## [mils]"));
-                    wfCh3.Plots[0].PlotYAppend(longBuffX2, 1.953125E-05);
+                    wfCh3.Annotations[0].Caption = "+Pk " + Pk1Max_2.ToString("0.##") + " [mils]";                    
+                    wfCh3.Annotations[1].Caption = "-Pk " + Pk1Min_2.ToString("0.## [mils]");
+                    wfCh3.Plots[0].PlotYAppend(longBuffX2, 1 / Fe);
                     wfCh3.EndUpdate();
                 }));
 
@@ -179,15 +179,15 @@ namespace CaltaRix
                 wfCh4.Invoke(new MethodInvoker(delegate
                 {
                     wfCh4.BeginUpdate();
-                    ((Annotation)wfCh4.Annotations[0]).Caption = ("+Pk " + Pk2Max_2.ToString("0.##") + " [mils]");                    
-                    ((Annotation)wfCh4.Annotations[1]).Caption = ("-Pk " + Pk2Min_2.ToString("0.## [mils]"));
-                    wfCh4.Plots[0].PlotYAppend(longBuffY2, 1.953125E-05);
+                    wfCh4.Annotations[0].Caption = "+Pk " + Pk2Max_2.ToString("0.##") + " [mils]";                    
+                    wfCh4.Annotations[1].Caption = "-Pk " + Pk2Min_2.ToString("0.## [mils]");
+                    wfCh4.Plots[0].PlotYAppend(longBuffY2, 1 / Fe);
                     wfCh4.EndUpdate();
                 }));
 
                 if (OrbitVisible)
                 {
-                    if (volts[0].Length.Equals(volts[1].Length))
+                    if (data[0].Length.Equals(data[1].Length))
                     {
                         
                         Orbit1.Invoke(new MethodInvoker(delegate
@@ -197,13 +197,13 @@ namespace CaltaRix
                             {
                                 FilterFunction(longBuffX1, longBuffY1);
 
-                                double[] tta = { Math.Abs(FiltX.Max()), Math.Abs(FiltX.Min()), Math.Abs(FiltY.Max()), Math.Abs(FiltY.Min()) };
-                                double trange = RoundUpToNearest(tta.Max(), 0.5);
+                                double[] MaxValue = { Math.Abs(FiltX.Max()), Math.Abs(FiltX.Min()), Math.Abs(FiltY.Max()), Math.Abs(FiltY.Min()) };
+                                double MaxValueRounded = RoundUpToNearest(MaxValue.Max(), 0.5);
 
                                 Orbit1.BeginUpdate();
 
-                                ((XYPlot)Orbit1.Plots[0]).XAxis.Range = new Range(-trange, trange);
-                                ((XYPlot)Orbit1.Plots[0]).YAxis.Range = new Range(-trange, trange);
+                                Orbit1.Plots[0].XAxis.Range = new Range(-MaxValueRounded, MaxValueRounded);
+                                Orbit1.Plots[0].YAxis.Range = new Range(-MaxValueRounded, MaxValueRounded);
 
                                 Orbit1.Plots[0].PlotXYAppend(FiltX, FiltY);
 
@@ -232,13 +232,13 @@ namespace CaltaRix
                             {
                                 FilterFunction(longBuffX2, longBuffY2);
 
-                                double[] tta = { Math.Abs(FiltX.Max()), Math.Abs(FiltX.Min()), Math.Abs(FiltY.Max()), Math.Abs(FiltY.Min()) };
-                                double trange = RoundUpToNearest(tta.Max(), 0.5);
+                                double[] MaxValue = { Math.Abs(FiltX.Max()), Math.Abs(FiltX.Min()), Math.Abs(FiltY.Max()), Math.Abs(FiltY.Min()) };
+                                double MaxValueRounded = RoundUpToNearest(MaxValue.Max(), 0.5);
 
                                 Orbit2.BeginUpdate();
 
-                                ((XYPlot)Orbit2.Plots[0]).XAxis.Range = new Range(-trange, trange);
-                                ((XYPlot)Orbit2.Plots[0]).YAxis.Range = new Range(-trange, trange);
+                                Orbit2.Plots[0].XAxis.Range = new Range(-MaxValueRounded, MaxValueRounded);
+                                Orbit2.Plots[0].YAxis.Range = new Range(-MaxValueRounded, MaxValueRounded);
 
                                 Orbit2.Plots[0].PlotXYAppend(FiltX, FiltY);
 
@@ -273,25 +273,25 @@ namespace CaltaRix
                         {
                             Spec1.BeginUpdate();
                             Spec1.Plots[0].PlotY(SpectrumToPlot1.Item2, 0, SpectrumToPlot1.Item1 * 60);
-                            ((XYPlot)Spec1.Plots[0]).XAxis.Range = new Range(0, 18000);
+                            Spec1.Plots[0].XAxis.Range = new Range(0, 18000);
                             Curs1.XPosition = CurrentSpeed;
                             Spec1.EndUpdate();
 
                             Spec2.BeginUpdate();
                             Spec2.Plots[0].PlotY(SpectrumToPlot1.Item3, 0, SpectrumToPlot1.Item1 * 60);
-                            ((XYPlot)Spec2.Plots[0]).XAxis.Range = new Range(0, 18000);
+                            Spec2.Plots[0].XAxis.Range = new Range(0, 18000);
                             Curs2.XPosition = CurrentSpeed;
                             Spec2.EndUpdate();
 
                             Spec3.BeginUpdate();
                             Spec3.Plots[0].PlotY(SpectrumToPlot2.Item2, 0, SpectrumToPlot2.Item1 * 60);
-                            ((XYPlot)Spec3.Plots[0]).XAxis.Range = new Range(0, 18000);
+                            Spec3.Plots[0].XAxis.Range = new Range(0, 18000);
                             Curs3.XPosition = CurrentSpeed;
                             Spec3.EndUpdate();
 
                             Spec4.BeginUpdate();
                             Spec4.Plots[0].PlotY(SpectrumToPlot2.Item3, 0, SpectrumToPlot2.Item1 * 60);
-                            ((XYPlot)Spec4.Plots[0]).XAxis.Range = new Range(0, 18000);
+                            Spec4.Plots[0].XAxis.Range = new Range(0, 18000);
                             Curs4.XPosition = CurrentSpeed;
                             Spec4.EndUpdate();
                         }));
@@ -320,10 +320,10 @@ namespace CaltaRix
                             lock (this)
                                 if (recording)
                                 {
-                                    dataChannel1.AppendData(volts[0]);
-                                    dataChannel2.AppendData(volts[1]);
-                                    dataChannel3.AppendData(volts[2]);
-                                    dataChannel4.AppendData(volts[3]);
+                                    dataChannel1.AppendData(data[0]);
+                                    dataChannel2.AppendData(data[1]);
+                                    dataChannel3.AppendData(data[2]);
+                                    dataChannel4.AppendData(data[3]);
                                 }
                         }
                         else
@@ -390,9 +390,9 @@ namespace CaltaRix
                 int lc1 = (int)fc_L;
                 int uc1 = (int)fc_H;
 
-                var filtter = new ButterworthBandpassFilter(order, Fe, lc1, uc1);
-                FiltX = filtter.FilterData(X);
-                FiltY = filtter.FilterData(Y);
+                var filter = new ButterworthBandpassFilter(order, Fe, lc1, uc1);
+                FiltX = filter.FilterData(X);
+                FiltY = filter.FilterData(Y);
             }
             if (cBoxCh2.Checked)
             {
@@ -401,9 +401,9 @@ namespace CaltaRix
                 int lc2 = (int)fc_L2;
                 int uc2 = (int)fc_H2;
 
-                var filtter = new ButterworthBandpassFilter(order, Fe, lc2, uc2);
-                FiltX = filtter.FilterData(X);
-                FiltY = filtter.FilterData(Y);
+                var filter = new ButterworthBandpassFilter(order, Fe, lc2, uc2);
+                FiltX = filter.FilterData(X);
+                FiltY = filter.FilterData(Y);
             }
             if (cBoxCh3.Checked)
             {
@@ -412,9 +412,9 @@ namespace CaltaRix
                 int lc3 = (int)fc_L3;
                 int uc3 = (int)fc_H3;
 
-                var filtter = new ButterworthBandpassFilter(order, Fe, lc3, uc3);
-                FiltX = filtter.FilterData(X);
-                FiltY = filtter.FilterData(Y);
+                var filter = new ButterworthBandpassFilter(order, Fe, lc3, uc3);
+                FiltX = filter.FilterData(X);
+                FiltY = filter.FilterData(Y);
             }
             if (cBoxNone.Checked)
             {
@@ -569,8 +569,6 @@ namespace CaltaRix
 
 
 
-            int r = unitout;
-
             var limit = Convert.ToInt32(CutFrequency / FmaxHz);
 
             for (int i = 0; i < limit; ++i)            
@@ -652,8 +650,7 @@ namespace CaltaRix
             cmd.Parameters.Add("@PointName", SqlDbType.NVarChar).Value = PointName1;
             try
             {
-                string ConfigFileName = cmd.ExecuteScalar().ToString();
-                return ConfigFileName;
+                return cmd.ExecuteScalar().ToString();
             }
             finally
             {
