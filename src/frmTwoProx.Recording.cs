@@ -117,8 +117,6 @@ namespace CaltaRix
         {
             double[] spectrum, spectrumY;
 
-            double[] spectrum1 = new double[waveformX.Length / 2];
-
             ScalingMode scalingMode = ScalingMode.Linear;
             DisplayUnits displayUnits = DisplayUnits.PeakAmplitude;
 
@@ -132,20 +130,14 @@ namespace CaltaRix
 
             window.Apply(waveform1, out cg, out enbw);
 
-            double[] powerSpectrum = new double[(waveform1.Length) / 2];
-
-            powerSpectrum = NationalInstruments.Analysis.SpectralMeasurements.Measurements.AutoPowerSpectrum(waveform1, 1.0 / Fe, out freqInc);
+            double[] powerSpectrum = NationalInstruments.Analysis.SpectralMeasurements.Measurements.AutoPowerSpectrum(waveform1, 1.0 / Fe, out freqInc);
 
             StringBuilder units = new StringBuilder("V", 256);
-
-            spectrum = new double[waveformX.Length / 2];
 
             spectrum = NationalInstruments.Analysis.SpectralMeasurements.Measurements.SpectrumUnitConversion(
             powerSpectrum, SpectrumType.Power, scalingMode, displayUnits, freqInc, cg, enbw, units);
 
             MaximumDetected = (CurrentSpeed / 60) / freqInc;
-
-            double val = spectrum[Convert.ToInt32(MaximumDetected)];
 
             int cuts = Convert.ToInt32(4 / freqInc);
 
@@ -158,13 +150,9 @@ namespace CaltaRix
 
             window.Apply(waveformY1, out cg, out enbw);
 
-            double[] powerSpectrumY = new double[(waveformY1.Length) / 2];
-
-            powerSpectrumY = NationalInstruments.Analysis.SpectralMeasurements.Measurements.AutoPowerSpectrum(waveformY1, 1.0 / Fe, out freqInc);
+            double[] powerSpectrumY = NationalInstruments.Analysis.SpectralMeasurements.Measurements.AutoPowerSpectrum(waveformY1, 1.0 / Fe, out freqInc);
 
             units = new StringBuilder("V", 256);
-
-            spectrumY = new double[waveformY.Length / 2];
 
             spectrumY = NationalInstruments.Analysis.SpectralMeasurements.Measurements.SpectrumUnitConversion(
             powerSpectrumY, SpectrumType.Power, scalingMode, displayUnits, freqInc, cg, enbw, units);
@@ -199,7 +187,7 @@ namespace CaltaRix
         }
         private double ConvertAngleToDeg(double phase)
         {
-            phase = ((double)180 * phase / Math.PI);
+            phase = 180 * phase / Math.PI;
             while (phase < 0) { phase = phase + 360; }
             return phase;
         }
@@ -208,8 +196,6 @@ namespace CaltaRix
         public void Calc_fft2(double[] waveform, int Fe)
         {
             double[] spectrum;
-
-            double[] spectrum1 = new double[waveform.Length / 2];
 
             ScalingMode scalingMode = ScalingMode.Linear;
             DisplayUnits displayUnits = DisplayUnits.PeakAmplitude;
@@ -223,11 +209,9 @@ namespace CaltaRix
 
             window.Apply(waveform1, out cg, out enbw);
 
-            double[] powerSpectrum = new double[(waveform1.Length) / 2];
-            powerSpectrum = NationalInstruments.Analysis.SpectralMeasurements.Measurements.AutoPowerSpectrum(waveform1, 1.0 / Fe, out freqInc);
+            double[] powerSpectrum = NationalInstruments.Analysis.SpectralMeasurements.Measurements.AutoPowerSpectrum(waveform1, 1.0 / Fe, out freqInc);
 
             StringBuilder units = new StringBuilder("V", 256);
-            spectrum = new double[waveform.Length / 2];
             spectrum = NationalInstruments.Analysis.SpectralMeasurements.Measurements.SpectrumUnitConversion(
                powerSpectrum, SpectrumType.Power, scalingMode, displayUnits, freqInc, cg, enbw, units);
 
@@ -255,7 +239,7 @@ namespace CaltaRix
 
 
 
-                numberOfBuffers = Convert.ToInt32(nbrBuffer);
+                numberOfBuffers = nbrBuffer;
                 ainSS.BufferQueue.FreeAllQueuedBuffers();
                 daqBuffers = new OlBuffer[Convert.ToInt32(numberOfBuffers)];
 
@@ -274,16 +258,16 @@ namespace CaltaRix
 
 
                 ainSS.ChannelList.Clear();
-                int QuiAcc = 0,
-                    PhiQuiAcc = 1,
-                    QqAcc = 2,
-                    PhiQqAcc = 3;
+                int chanX1 = 0,
+                    chanY1 = 1,
+                    chanX2 = 2,
+                    chanY2 = 3;
                 bool acCoupling = false;
 
                 if (ainSS.SupportsIepe)
                 {
 
-                    SupportedChannelInfo s0 = ainSS.SupportedChannels.GetChannelInfo(SubsystemType.AnalogInput, QuiAcc);
+                    SupportedChannelInfo s0 = ainSS.SupportedChannels.GetChannelInfo(SubsystemType.AnalogInput, chanX1);
                     EnumConverter conv = new EnumConverter(typeof(CouplingType));
                     s0.Coupling = (CouplingType)conv.ConvertFromString("DC");
                     if (!acCoupling)
@@ -294,7 +278,7 @@ namespace CaltaRix
                     ChannelListEntry s0e = new ChannelListEntry(s0);
                     ainSS.ChannelList.Add(s0e);
 
-                    SupportedChannelInfo s1 = ainSS.SupportedChannels.GetChannelInfo(SubsystemType.AnalogInput, PhiQuiAcc);
+                    SupportedChannelInfo s1 = ainSS.SupportedChannels.GetChannelInfo(SubsystemType.AnalogInput, chanY1);
                     conv = new EnumConverter(typeof(CouplingType));
                     s1.Coupling = (CouplingType)conv.ConvertFromString("DC");
                     if (!acCoupling)
@@ -305,7 +289,7 @@ namespace CaltaRix
                     s1.SensorGain = 1;
                     ainSS.ChannelList.Add(s1e);
 
-                    SupportedChannelInfo s2 = ainSS.SupportedChannels.GetChannelInfo(SubsystemType.AnalogInput, QqAcc);
+                    SupportedChannelInfo s2 = ainSS.SupportedChannels.GetChannelInfo(SubsystemType.AnalogInput, chanX2);
                     conv = new EnumConverter(typeof(CouplingType));
                     s2.Coupling = (CouplingType)conv.ConvertFromString("DC");
                     if (!acCoupling)
@@ -316,7 +300,7 @@ namespace CaltaRix
                     ChannelListEntry s2e = new ChannelListEntry(s2);
                     ainSS.ChannelList.Add(s2e);
 
-                    SupportedChannelInfo s3 = ainSS.SupportedChannels.GetChannelInfo(SubsystemType.AnalogInput, PhiQqAcc);
+                    SupportedChannelInfo s3 = ainSS.SupportedChannels.GetChannelInfo(SubsystemType.AnalogInput, chanY2);
                     conv = new EnumConverter(typeof(CouplingType));
                     s3.Coupling = (CouplingType)conv.ConvertFromString("DC");
                     if (!acCoupling)
@@ -338,16 +322,7 @@ namespace CaltaRix
             }
             catch (OlException ex)
             {
-                string strMsg = ex.Message;
-                MessageBox.Show(strMsg, "Error");
-            }
-
-            try
-            {
-            }
-            catch (OlException ex)
-            {
-                string sMsg = ex.Message;
+                MessageBox.Show(ex.Message, "Error");
             }
 
         }
@@ -504,11 +479,11 @@ namespace CaltaRix
                 channelGroup1 = new TdmsChannelGroup("TDMSEXP" + compteur.ToString());
 
                 dataChannel1 = new TdmsChannel("Acc" + compteur.ToString(), TdmsDataType.Double);
-                dataChannel2 = new TdmsChannel("Acc" + 1.ToString(), TdmsDataType.Double);
-                dataChannel3 = new TdmsChannel("Acc" + 2.ToString(), TdmsDataType.Double);
-                dataChannel4 = new TdmsChannel("Acc" + 3.ToString(), TdmsDataType.Double);
+                dataChannel2 = new TdmsChannel("Acc1", TdmsDataType.Double);
+                dataChannel3 = new TdmsChannel("Acc2", TdmsDataType.Double);
+                dataChannel4 = new TdmsChannel("Acc3", TdmsDataType.Double);
 
-                dataChannel5 = new TdmsChannel("Speed" + 4.ToString(), TdmsDataType.Double);
+                dataChannel5 = new TdmsChannel("Speed4", TdmsDataType.Double);
 
                 btnRecord.Tag = "1";
 
@@ -523,7 +498,7 @@ namespace CaltaRix
 
                 }
 
-                progressBarX1.Maximum = (int)Convert.ToInt16(Blocks);
+                progressBarX1.Maximum = Convert.ToInt16(Blocks);
 
                 var root = file1.GetChannelGroups();
 
@@ -582,19 +557,9 @@ namespace CaltaRix
 
         private void WriteWav(NationalInstruments.AnalogWaveform<double> wave, string Direction, int Dir, string Pt)
         {
-            double channels = 1;
+            var recordedValue4 = wave.GetRawData();
 
-            var watch = System.Diagnostics.Stopwatch.StartNew();
-
-            watch.Start();
-
-
-            watch.Stop();
-
-            var recordedValue4 = new double[wave.GetRawData().Length];
-
-            var recValue = new double[wave.GetRawData().Length];
-            recordedValue4 = wave.GetRawData();
+            var recValue = new double[recordedValue4.Length];
             double maxValueReqData, minValueReqData;
             maxValueReqData = ArrayOperation.GetMax(recordedValue4);
             minValueReqData = ArrayOperation.GetMin(recordedValue4);
@@ -613,14 +578,14 @@ namespace CaltaRix
                 Blocks = TimeLength * Fe / samplesPerChannel;
             else Blocks = 10.0 * Fe / samplesPerChannel;
 
-            int sampleRate = 0;
+            int sampleCount = 0;
             if (TimeLength > 0)
-                sampleRate = (int)(Fe * TimeSpan.FromSeconds(TimeLength).TotalSeconds);
-            else sampleRate = (int)(Fe * TimeSpan.FromSeconds(10).TotalSeconds);
+                sampleCount = (int)(Fe * TimeSpan.FromSeconds(TimeLength).TotalSeconds);
+            else sampleCount = (int)(Fe * TimeSpan.FromSeconds(10).TotalSeconds);
 
 
-            short[] intData = new short[sampleRate];
-            byte[] bytesData = new byte[sampleRate * 2];
+            short[] intData = new short[sampleCount];
+            byte[] bytesData = new byte[sampleCount * 2];
             string fileNameTarget = "";
 
 
@@ -641,10 +606,10 @@ namespace CaltaRix
                 {
                     WaveHeaderWriter.WriteHeader(fs, bytesData.Length,
                          1, Convert.ToInt32(Fe), maxAbsValue);
-                    for (int i = 0; i < sampleRate; i++)
+                    for (int i = 0; i < sampleCount; i++)
                     {
 
-                        intData[i] = (short)(recValue[i] * 32767);
+                        intData[i] = (short)(recValue[i] * short.MaxValue);
 
                     }
                     Buffer.BlockCopy(intData, 0, bytesData, 0, bytesData.Length);
@@ -656,7 +621,6 @@ namespace CaltaRix
             catch (Exception ex)
             {
                 DevComponents.DotNetBar.MessageBoxEx.Show(ex.Message);
-                watch = System.Diagnostics.Stopwatch.StartNew();
 
             }
 
