@@ -78,8 +78,7 @@ namespace CaltaRix
 
             try
             {
-                Guid MachineID = new Guid(command.ExecuteScalar().ToString());
-                return MachineID;
+                return new Guid(command.ExecuteScalar().ToString());
             }
             finally
             {
@@ -106,21 +105,17 @@ namespace CaltaRix
             DataWav4 = tdmsChannelGroup1.GetAnalogWaveform<double>(tdmsChannel4);
             TD1.Close();
 
-            double[] ch1 = new double[DataWav1.GetRawData().Length];
-            double[] nch1 = new double[DataWav1.GetRawData().Length];
-            ch1 = DataWav1.GetRawData();
+            double[] ch1 = DataWav1.GetRawData();
+            double[] nch1 = new double[ch1.Length];
 
-            double[] ch2 = new double[DataWav2.GetRawData().Length];
-            double[] nch2 = new double[DataWav2.GetRawData().Length];
-            ch2 = DataWav2.GetRawData();
+            double[] ch2 = DataWav2.GetRawData();
+            double[] nch2 = new double[ch2.Length];
 
-            double[] ch3 = new double[DataWav3.GetRawData().Length];
-            double[] nch3 = new double[DataWav3.GetRawData().Length];
-            ch3 = DataWav3.GetRawData();
+            double[] ch3 = DataWav3.GetRawData();
+            double[] nch3 = new double[ch3.Length];
 
-            double[] ch4 = new double[DataWav4.GetRawData().Length];
-            double[] nch4 = new double[DataWav4.GetRawData().Length];
-            ch4 = DataWav4.GetRawData();
+            double[] ch4 = DataWav4.GetRawData();
+            double[] nch4 = new double[ch4.Length];
 
             Max1 = ArrayOperation.GetMax(ch1);
             Min1 = ArrayOperation.GetMin(ch1);
@@ -154,16 +149,13 @@ namespace CaltaRix
                 nch4[I] = ch4[I] / Amp4;
             }
 
-            double Named_Fe = Fe;
-
-            double OVERALL_FE = 10240;
-            Blocks = (10 * Fe) / OVERALL_FE;
-            double a = nch1.Length / 51200.0;
-            int Nsamp = (int)(Named_Fe * TimeSpan.FromSeconds(a).TotalSeconds);
+            Blocks = (10 * Fe) / samplesPerChannel;
+            double seconds = nch1.Length / Fe;
+            int Nsamp = (int)(Fe * TimeSpan.FromSeconds(seconds).TotalSeconds);
             short[] shaArray = new short[Nsamp];
-            short[] shaArray23 = new short[Nsamp];
-            short[] shaArray24 = new short[Nsamp];
-            short[] shaArray25 = new short[Nsamp];
+            short[] shaArray2 = new short[Nsamp];
+            short[] shaArray3 = new short[Nsamp];
+            short[] shaArray4 = new short[Nsamp];
             byte[] buffer = new byte[Nsamp * 2];
             byte[] buffer2 = new byte[Nsamp * 2];
             byte[] buffer3 = new byte[Nsamp * 2];
@@ -194,52 +186,44 @@ namespace CaltaRix
             FileStream SignalChannel2 = new FileStream(MeasPath3, FileMode.Create);
             FileStream SignalChannel3 = new FileStream(MeasPath4, FileMode.Create);
 
-            WaveHeaderWriter.WriteHeader(SignalChannel0, buffer.Length, 1, 51200);
-            WaveHeaderWriter.WriteHeader(SignalChannel1, buffer2.Length, 1, 51200);
-            WaveHeaderWriter.WriteHeader(SignalChannel2, buffer3.Length, 1, 51200);
-            WaveHeaderWriter.WriteHeader(SignalChannel3, buffer4.Length, 1, 51200);
+            WaveHeaderWriter.WriteHeader(SignalChannel0, buffer.Length, 1, Convert.ToInt32(Fe));
+            WaveHeaderWriter.WriteHeader(SignalChannel1, buffer2.Length, 1, Convert.ToInt32(Fe));
+            WaveHeaderWriter.WriteHeader(SignalChannel2, buffer3.Length, 1, Convert.ToInt32(Fe));
+            WaveHeaderWriter.WriteHeader(SignalChannel3, buffer4.Length, 1, Convert.ToInt32(Fe));
 
             for (int I = 0; I < Nsamp; I++)
             {
-                shaArray[I] = (short)((nch1[I]) * (32767));
-                shaArray23[I] = (short)((nch2[I]) * (32767));
-                shaArray24[I] = (short)((nch3[I]) * (32767));
-                shaArray25[I] = (short)((nch4[I]) * (32767));
+                shaArray[I] = (short)(nch1[I] * short.MaxValue);
+                shaArray2[I] = (short)(nch2[I] * short.MaxValue);
+                shaArray3[I] = (short)(nch3[I] * short.MaxValue);
+                shaArray4[I] = (short)(nch4[I] * short.MaxValue);
             }
 
             System.Buffer.BlockCopy(shaArray, 0, buffer, 0, buffer.Length);
             SignalChannel0.Write(buffer, 0, buffer.Length);
             SignalChannel0.Close();
 
-            System.Buffer.BlockCopy(shaArray23, 0, buffer2, 0, buffer2.Length);
+            System.Buffer.BlockCopy(shaArray2, 0, buffer2, 0, buffer2.Length);
             SignalChannel1.Write(buffer2, 0, buffer2.Length);
             SignalChannel1.Close();
 
-            System.Buffer.BlockCopy(shaArray24, 0, buffer3, 0, buffer3.Length);
+            System.Buffer.BlockCopy(shaArray3, 0, buffer3, 0, buffer3.Length);
             SignalChannel2.Write(buffer3, 0, buffer3.Length);
             SignalChannel2.Close();
 
-            System.Buffer.BlockCopy(shaArray25, 0, buffer4, 0, buffer4.Length);
+            System.Buffer.BlockCopy(shaArray4, 0, buffer4, 0, buffer4.Length);
             SignalChannel3.Write(buffer4, 0, buffer4.Length);
             SignalChannel3.Close();
 
             MeasureID = Guid.NewGuid();
 
-            double Amp1_tmp = ArrayOperation.GetMax(ch1);
-            double Min1_tmp = ArrayOperation.GetMin(ch1);
-            double Amp1a = (((Amp1_tmp - Min1_tmp) / 2));
+            double Amp1a = (Max1 - Min1) / 2;
 
-            double Amp2_tmp = ArrayOperation.GetMax(ch2);
-            double Min2_tmp = ArrayOperation.GetMin(ch2);
-            double Amp2a = (((Amp2_tmp - Min2_tmp) / 2));
+            double Amp2a = (Max2 - Min2) / 2;
 
-            double Amp3_tmp = ArrayOperation.GetMax(ch3);
-            double Min3_tmp = ArrayOperation.GetMin(ch3);
-            double Amp3a = (((Amp3_tmp - Min3_tmp) / 2));
+            double Amp3a = (Max3 - Min3) / 2;
 
-            double Amp4_tmp = ArrayOperation.GetMax(ch4);
-            double Min4_tmp = ArrayOperation.GetMin(ch4);
-            double Amp4a = (((Amp4_tmp - Min4_tmp) / 2));
+            double Amp4a = (Max4 - Min4) / 2;
 
 
             try
