@@ -168,8 +168,8 @@ namespace CaltaRix
             }
            
            
-            frmMacSelection FPoints = new frmMacSelection(_DB,_UseGap,_Use4Channel);
-            FPoints.Show();
+            frmMacSelection mac = new frmMacSelection(_DB,_UseGap,_Use4Channel);
+            mac.Show();
             this.Close();
         }
 

@@ -442,8 +442,8 @@ namespace CaltaRix
             else
                 lblMachine.Text = _Mac;
 
-            xGain = System.Convert.ToDouble(CaltaRix.Properties.Settings.Default.y1Attenuator.ToString());
-            yGain = System.Convert.ToDouble(CaltaRix.Properties.Settings.Default.y1Attenuator.ToString());
+            xGain = Properties.Settings.Default.y1Attenuator;
+            yGain = Properties.Settings.Default.y1Attenuator;
 
 
             Sensor1Sensitivity = Properties.Settings.Default.Xsens;
