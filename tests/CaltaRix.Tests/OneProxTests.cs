@@ -12,7 +12,7 @@ using Xunit;
 
 namespace CaltaRix.Tests
 {
-    // Jobs 3 to 9 on the one-pair screen (probe channels 0 and 2 of the simulated card).
+    // The one-pair screen (probe channels 0 and 2 of the simulated card).
     public class OneProxTests : IDisposable
     {
         static readonly Db db = new Db("CALTARIX_ONE");

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace CaltaRix.Tests
 {
-    // Jobs 1, 2 and 10: frmDB -> frmMacSelection -> the screen of the chosen machine.
+    // The start: frmDB -> frmMacSelection -> the screen of the chosen machine.
     public class StartTests : IDisposable
     {
         static readonly Db db = new Db("CALTARIX_START");

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace CaltaRix.Tests
 {
-    // Jobs 8, 9 and 11 to 14 on the two-pair screen (probe channels 0, 1 and 2, 3 of the simulated card).
+    // The two-pair screen (probe channels 0, 1 and 2, 3 of the simulated card).
     public class TwoProxTests : IDisposable
     {
         static readonly Db db = new Db("CALTARIX_TWO");
