@@ -479,7 +479,7 @@ namespace CaltaRix
             resolution = dt * ResampleSize;
             FmaxHz = Convert.ToDouble(Fmax) / nblines;
             
-            y1 = (int)(ResampleSize - novlap);
+            y1 = ResampleSize - novlap;
 
             switch (WindType)
             {
